@@ -49,7 +49,7 @@ namespace LibGlobal
 		public void UpdateSchedule()
 		{
 			string[] ssSc = GetSchedule();
-			string sArgs = string.Format("/Create /F /TN \"SELSALIO Update Center\" /TR \"{0}UpdateCenter.exe\" /SC DAILY /MO {1} /ST {2:00}:00", AppDomain.CurrentDomain.BaseDirectory, ssSc[1], int.Parse(ssSc[2]));
+			string sArgs = !bool.Parse(ssSc[0]) ? "/Delete /F /TN \"SELSALIO Update Center\"" : string.Format("/Create /F /TN \"SELSALIO Update Center\" /TR \"{0}UpdateCenter.exe\" /SC DAILY /MO {1} /ST {2:00}:00", AppDomain.CurrentDomain.BaseDirectory, ssSc[1], int.Parse(ssSc[2]));
 			Process.Start("schtasks", sArgs).WaitForExit();
 		}
 	}
